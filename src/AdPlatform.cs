@@ -1,0 +1,1 @@
+public enum AdPlatform { NONE, CB, PH, HZ, UA }

@@ -1,0 +1,1 @@
+public enum AdType { NONE, GAMEOVER, LAUNCH, MENU }
