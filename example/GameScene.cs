@@ -84,10 +84,10 @@ public class GameScene {
 		return made;
 	}
 
-	// A root with Penguin, and its child 0 with the collider and sprite.
+	// A root with Penguin at its feet, and its child 0 with the collider and sprite.
 	static Penguin MakePenguin(string name) {
 		GameObject penguin = new GameObject(name);
-		GameObject body = Make("Body", penguin.transform, 0, 0);
+		GameObject body = Make("Body", penguin.transform, 0, 80);
 		body.tag = "Penguin";
 		body.layer = 8;
 		Add<PolygonCollider2D>(body, "size", new Vector2(140, 160));
