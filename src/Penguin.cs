@@ -81,7 +81,7 @@ public class Penguin : MonoBehaviour {
 								}
 								StopCoroutine("C_Drop");
 								StartCoroutine(BounceOff(false));
-								break;
+								yield break;
 							} 
 							
 							

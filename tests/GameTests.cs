@@ -188,6 +188,17 @@ public class GameTests {
 		Assert.Equal("0", scene.scoreLabel.text);
 		Assert.Equal(2, Hearts());
 		Assert.Contains("Tilted too much!", console.ToString());
+		// two of its rays on the penguin below: it still bounces off once
+		while (!scene.rope.canDropPenguin()) {
+			Host.Frame();
+		}
+		Penguin penguin = (Penguin)Field(scene.rope, "attachedPenguin").GetValue(scene.rope);
+		Host.Tap();
+		Field(penguin, "xSpeed").SetValue(penguin, 0f);
+		penguin.transform.position = scene.TopPenguin().transform.position + new Vector3(68, 162, 0);
+		Frames(2.5f);
+		Assert.Equal("0", scene.scoreLabel.text);
+		Assert.Equal(1, Hearts());
 	}
 
 	[Fact]
