@@ -27,6 +27,7 @@ public class Ads : MonoBehaviour {
 	// Flags
 	private bool failAd;
 	private bool closeAd;
+	private bool rewardAd;
 	
 	public delegate void CloseAd();
 	public event Ads.CloseAd onCloseAd;
@@ -54,6 +55,9 @@ public class Ads : MonoBehaviour {
 		HZInterstitialAd.setDisplayListener(listenerBannerHZ);
 		
 		HZIncentivizedAd.AdDisplayListener listenerIncentHZ = delegate(string adState, string adTag) {
+			if( adState.Equals("incentivized_result_complete") ) {
+				rewardAd = true;
+			}
 			if( adState.Equals("hide") ) {
 				HZ_OnCloseRewardedVideos();
 			}
@@ -91,6 +95,7 @@ public class Ads : MonoBehaviour {
 		// RewardedVideo
 		Chartboost.didDismissRewardedVideo += CB_OnCloseRewardedVideos;
 		Chartboost.didFailToLoadRewardedVideo += CB_didFailToLoadRewardedVideo;
+		Chartboost.didCompleteRewardedVideo += CB_OnCompleteRewardedVideo;
 		
 		Chartboost.didDisplayMoreApps += CB_OnDisplay;
 		Chartboost.didDisplayInterstitial += CB_OnDisplay;
@@ -167,6 +172,7 @@ public class Ads : MonoBehaviour {
 	{
 		failAd = false;
 		closeAd = false;
+		rewardAd = false;
 		isShowingInterstitial = true;
 		
 		bool isTimeout = false;
@@ -200,7 +206,8 @@ public class Ads : MonoBehaviour {
 			
 			if (closeAd)
 			{
-				SocialGlobalVar.hasRewardedThisRound = true;
+				if (rewardAd)
+					SocialGlobalVar.hasRewardedThisRound = true;
 				lastAdShowTime = System.DateTime.Now;
 				break;	
 			}
@@ -273,6 +280,7 @@ public class Ads : MonoBehaviour {
 				          if(result == UnityEngine.Advertisements.ShowResult.Failed) {
 				          		UA_didFailToLoadRewardedVideo();
 				          } else {
+				               	rewardAd = result == UnityEngine.Advertisements.ShowResult.Finished;
 				               	UA_OnCloseRewardedVideos();     
 						  }
 				     }
@@ -513,6 +521,10 @@ public class Ads : MonoBehaviour {
 		showingManualAd = false;
 		MNP.HidePreloader();
 		OnCloseAd();
+	}
+	
+	private void CB_OnCompleteRewardedVideo(CBLocation loc, int reward) {
+		rewardAd = true;
 	}
 	
 	private void UA_OnCloseRewardedVideos(){

@@ -1,5 +1,6 @@
 // Stand-in for the Heyzap SDK (HeyzapAds, HZInterstitialAd, HZIncentivizedAd), an ad network, not rebuilt:
-// show() answers at once, the listener hears "show" then "hide"; with noFill set, "failed".
+// show() answers at once, the listener hears "show" then "hide"; with noFill set, "failed". Before "hide",
+// an incentivized ad's listener hears "incentivized_result_complete", unless skipped is set.
 public static class HeyzapAds
 {
 	public const int DISABLE_MEDIATION = 1;
@@ -7,6 +8,8 @@ public static class HeyzapAds
 
 	// no ad to give: off unless a test sets it
 	public static bool noFill;
+	// the player skips the video: off unless a test sets it
+	public static bool skipped;
 
 	public static void start(string publisherId, int options) { }
 }
@@ -30,6 +33,7 @@ public class HZAd<TKind>
 			return;
 		}
 		listener("show", "default");
+		if (typeof(TKind) == typeof(HZIncentivizedAd) && !HeyzapAds.skipped) listener("incentivized_result_complete", "default");
 		listener("hide", "default");
 	}
 }

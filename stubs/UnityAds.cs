@@ -1,5 +1,5 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements), an ad network, not rebuilt: Show answers at once
-// with ShowResult.Finished; with noFill set, isReady() is false.
+// with ShowResult.Finished, or Skipped with skipped set; with noFill set, isReady() is false.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -16,6 +16,8 @@ namespace UnityEngine.Advertisements
 	{
 		// no ad to give: off unless a test sets it
 		public static bool noFill;
+		// the player skips the video: off unless a test sets it
+		public static bool skipped;
 		public static bool allowPrecache;
 
 		public static bool isSupported { get { return true; } }
@@ -25,7 +27,7 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string zoneId, ShowOptions options)
 		{
-			if (options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+			if (options.resultCallback != null) options.resultCallback(skipped ? ShowResult.Skipped : ShowResult.Finished);
 		}
 	}
 }

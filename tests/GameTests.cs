@@ -17,6 +17,7 @@ public class GameTests {
 		SocialGlobalVar.SecBetweenAds = 30;
 		SocialGlobalVar.isPRO = SocialGlobalVar.blockNextAd = SocialGlobalVar.hasRewardedThisRound = false;
 		Chartboost.noFill = HeyzapAds.noFill = Playhaven.noFill = Advertisement.noFill = false;
+		Chartboost.skipped = HeyzapAds.skipped = Advertisement.skipped = false;
 		Console.SetOut(console);
 		scene = GameScene.Load();
 	}
@@ -136,6 +137,15 @@ public class GameTests {
 		Assert.Contains(Ads.Instance.logs, log => log.EndsWith("RewardedAd Closed!"));
 		Play();
 		Assert.True(GameController.Instance.gamePlaying);
+
+		// a video skipped before its end closes and pays nothing
+		Chartboost.skipped = HeyzapAds.skipped = Advertisement.skipped = true;
+		int logs = Ads.Instance.logs.Count;
+		while (new[] { "CB", "HZ", "UA" }.Any(network => !Ads.Instance.logs.Skip(logs).Contains("Show Rewarded Videos (" + network + ")"))) {
+			Ads.Instance.ShowRewardedVideo();
+			Frames(2);
+			Assert.False(SocialGlobalVar.hasRewardedThisRound);
+		}
 
 		Chartboost.noFill = HeyzapAds.noFill = Playhaven.noFill = Advertisement.noFill = true;
 		Ads.Instance.ShowRewardedVideo();
