@@ -69,10 +69,10 @@ public class Rope : MonoBehaviour {
 			}
 		}
 		hearts = new List<GameObject>();
-		heartMax = 8;
+		heartMax = initialHeartInterval;
 		penguinLeftToHeart = heartMax;
 		
-		cloudMax = 7;
+		cloudMax = initialCloudInterval;
 		penguinLeftToCloud = 1;
 		
 		newPenguins = new List<Penguin>();
@@ -222,7 +222,7 @@ public class Rope : MonoBehaviour {
 		crane.CloseToPenguin();
 		
 		// DOWN
-		float xNewPos = UnityEngine.Random.Range(-450f, xDest);
+		float xNewPos = UnityEngine.Random.Range(-xDest, xDest);
 		Vector3 targetPosition = new Vector3(xNewPos, orgPosition.y, orgPosition.z);
 		transform.localPosition = new Vector3(xNewPos, transform.localPosition.y, transform.localPosition.z);
 		bool moveDown = true;
@@ -231,8 +231,8 @@ public class Rope : MonoBehaviour {
 		while (true)
 		{	
 			speedY += (moveDown ? -1 : 1) * Time.deltaTime * descendAcc;
-			if (speedY > maxDescendSpeed) speedY = 50;
-			if (speedY < -50) speedY = -50;
+			if (speedY > maxDescendSpeed) speedY = maxDescendSpeed;
+			if (speedY < -maxDescendSpeed) speedY = -maxDescendSpeed;
 			transform.localPosition += new Vector3(0, speedY, 0);
 			
 			if ((!moveDown && transform.localPosition.y > targetPosition.y) || (moveDown && transform.localPosition.y < targetPosition.y))
