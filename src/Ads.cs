@@ -30,10 +30,10 @@ public class Ads : MonoBehaviour {
 	private bool rewardAd;
 	
 	public delegate void CloseAd();
-	public event Ads.CloseAd onCloseAd;
+	public event CloseAd onCloseAd;
 	
 	public delegate void ClickMoreGames();
-	public event Ads.ClickMoreGames onClickMoreGames;
+	public event ClickMoreGames onClickMoreGames;
 	
 	void Awake()
 	{
@@ -248,10 +248,9 @@ public class Ads : MonoBehaviour {
 		int HeyZapProb = ChartboostProb + SocialGlobalVar.HZ_Rewarded_Prob;
 		int UnityProb = HeyZapProb + SocialGlobalVar.UA_Rewarded_Prob;
 		
-		int totalProb = UnityProb;
 		int drawProb = UnityEngine.Random.Range(0, 100);
 		
-		if (totalProb != 100)
+		if (UnityProb != 100)
 			Debug.LogError("Probability of Ads must be 100");
 
 		if (drawProb < ChartboostProb) {

@@ -130,7 +130,6 @@ public class Rope : MonoBehaviour {
 	IEnumerator C_Sway()
 	{
 		droppingPenguin = false;
-		Vector3 orgPosition = new Vector3(0, transform.position.y, transform.position.z);
 		Vector3 targetPosition = new Vector3(xDest, transform.position.y, transform.position.z);
 		while (true)
 		{
@@ -183,14 +182,14 @@ public class Rope : MonoBehaviour {
 	void CreateHeart()
 	{
 		GameObject heart = GameObject.Instantiate(heartPrefab) as GameObject;
-		heart.transform.position = GameCamera.Instance.transform.position + new Vector3(UnityEngine.Random.Range(-570, 570), 1500, 100);;
+		heart.transform.position = GameCamera.Instance.transform.position + new Vector3(UnityEngine.Random.Range(-570, 570), 1500, 100);
 		hearts.Add (heart);
 	}
 	
 	void CreateBomb()
 	{
 		GameObject bomb = GameObject.Instantiate(bombPrefab) as GameObject;
-		bomb.transform.position = GameCamera.Instance.transform.position + new Vector3(UnityEngine.Random.Range(-570, 570), 1500, 100);;
+		bomb.transform.position = GameCamera.Instance.transform.position + new Vector3(UnityEngine.Random.Range(-570, 570), 1500, 100);
 		bombs.Add (bomb);
 	}
 	
@@ -200,7 +199,7 @@ public class Rope : MonoBehaviour {
 		droppingPenguin = true;
 		if (attachedPenguin != null) {
 			attachedPenguin.Drop(speedX);
-			attachedPenguin.onHitPenguin += new Penguin.HitPenguin(OnHitPenguin);
+			attachedPenguin.onHitPenguin += OnHitPenguin;
 		}
 		yield return new WaitForSeconds(0.5f);
 		StartCoroutine(crane.Close());
