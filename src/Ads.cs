@@ -40,11 +40,11 @@ public class Ads : MonoBehaviour {
 		instance = this;
 		DontDestroyOnLoad(gameObject);
 		
-		// HAYZAP INIT
+		// HEYZAP INIT
 		HeyzapAds.start(SocialGlobalVar.heyZapID, HeyzapAds.DISABLE_MEDIATION | HeyzapAds.FLAG_DISABLE_AUTOMATIC_FETCHING);
 		
 		// add our interstitial handler
-		HZInterstitialAd.AdDisplayListener listenerBannerHZ = delegate(string adState, string adTag) {
+		HZInterstitialAd.AdDisplayListener listenerInterstitialHZ = delegate(string adState, string adTag) {
 			if( adState.Equals("hide") ) {
 				HZ_OnCloseAd();
 			}
@@ -52,7 +52,7 @@ public class Ads : MonoBehaviour {
 				HZ_didFailToLoad();
 			}
 		};
-		HZInterstitialAd.setDisplayListener(listenerBannerHZ);
+		HZInterstitialAd.setDisplayListener(listenerInterstitialHZ);
 		
 		HZIncentivizedAd.AdDisplayListener listenerIncentHZ = delegate(string adState, string adTag) {
 			if( adState.Equals("incentivized_result_complete") ) {
