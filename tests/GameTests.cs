@@ -1,4 +1,4 @@
-// Each job played through the example's scene, frame by frame, as a player would.
+// Each part of the game played through the example's scene, frame by frame, as a player would.
 using System;
 using System.Collections.Generic;
 using System.IO;
